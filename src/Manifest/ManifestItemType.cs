@@ -1,0 +1,8 @@
+namespace Torrarex.Win10.Utils.Manifest
+{
+    public enum ManifestItemType
+    {
+        File,
+        Folder
+    }
+}
