@@ -79,7 +79,7 @@ await writer.WriteAsync(data);
 public static async Task<byte[]> GetByteArrayAsync(this System.IO.Stream stream) {
 // The buffer is sized from Length, so the stream must support Length.
 var bytes = new byte[(int)stream.Length];
-await stream.ReadAsync(bytes, 0, (int)stream.Length);
+await stream.ReadAtLeastAsync(bytes, (int)stream.Length, false);
 return bytes;
 }
 
@@ -226,7 +226,7 @@ var result = default(T);
 // before returning is what makes that assignment visible to the caller.
 await System.Threading.Tasks.Task.Run(async () => {
 var data = new byte[dataStream.Length];
-await dataStream.ReadAsync(data, 0, (int)dataStream.Length);
+await dataStream.ReadAtLeastAsync(data, (int)dataStream.Length, false);
 var dataString = System.Text.Encoding.UTF8.GetString(data, 0, data.Length);
 // A null or empty key means the text is parsed as-is; otherwise the UTF-8 text is decoded with the
 // key first and the result is re-encoded as UTF-8.

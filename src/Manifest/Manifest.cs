@@ -91,7 +91,7 @@ namespace Torrarex.Win10.Utils.Manifest
                             {
                                 Id = 102,
                                 Key = "world20133622023620",
-                                Path= "http://cdn-qa.example/MS/TestCDN/Solitaire/world20133622023620.zip/19/world20133622023620.zip ",
+                                Path= "http://cdn-qa.example/MS/TestCDN/Solitaire/world20133622023620.zip/19/world20133622023620.zip",
                                 Compressed = true,
                                 Encrypted = false,
                                 Version = 15
@@ -100,7 +100,7 @@ namespace Torrarex.Win10.Utils.Manifest
                             {
                                 Id = 103,
                                 Key = "world20131203051230",
-                                Path= "http://cdn-qa.example/MS/TestCDN/Solitaire/world300.zip/15/world20131203051230.zip ",
+                                Path= "http://cdn-qa.example/MS/TestCDN/Solitaire/world300.zip/15/world20131203051230.zip",
                                 Compressed = true,
                                 Encrypted = false,
                                 Version = 15

@@ -16,6 +16,14 @@ namespace Torrarex.Win10.Utils.Tests
 
         private static MemoryStream Utf8(string text) => new MemoryStream(Encoding.UTF8.GetBytes(text));
 
+        // Hands out at most three bytes per read, as a network or file stream may.
+        private class ChunkedStream : MemoryStream
+        {
+            public ChunkedStream(string text) : base(Encoding.UTF8.GetBytes(text)) { }
+
+            public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, System.Math.Min(count, 3));
+        }
+
         private static void AssertDemo(Manifest manifest)
         {
             Assert.Equal(new[] { 1, 2, 3, 1, 4 }, manifest.Settings.Select(g => g.Items.Count));
@@ -36,6 +44,7 @@ namespace Torrarex.Win10.Utils.Tests
         public async Task StreamsAreReadAndWritten()
         {
             Assert.Equal("Grüße", await Utf8("Grüße").GetStringAsync());
+            Assert.Equal("Grüße", await new ChunkedStream("Grüße").GetStringAsync());
             Assert.Equal("text", await SerializationHelper.ReadStream(() => Task.FromResult<Stream>(Utf8("text"))));
             Assert.Equal("text", SerializationHelper.ReadStreamSync(() => Utf8("text")));
 
@@ -73,6 +82,7 @@ namespace Torrarex.Win10.Utils.Tests
         {
             AssertDemo(await SerializationHelper.DeserializeAsync<Manifest>(Json));
             AssertDemo(await SerializationHelper.DeserializeAsync<Manifest>(Utf8(Json.Encode("manifest.json")), "manifest.json"));
+            AssertDemo(await SerializationHelper.DeserializeAsync<Manifest>(new ChunkedStream(Json)));
         }
 
         [Fact]
