@@ -29,9 +29,8 @@ namespace Torrarex.Win10.Utils.Cryptography
                 return CryptographicBuffer.EncodeToBase64String(CryptographicBuffer.ConvertStringToBinary(new string(result), BinaryStringEncoding.Utf8));
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var str = ex.ToString();
                 throw;
             }
         }
