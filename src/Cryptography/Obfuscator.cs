@@ -43,17 +43,17 @@ namespace Torrarex.Win10.Utils.Cryptography
             }
 
             var enc = CryptographicBuffer.DecodeFromBase64String(input);
-            char[] utf8 = CryptographicBuffer.ConvertBinaryToString(BinaryStringEncoding.Utf8, enc).ToCharArray();
-            int l = utf8.Length - 1;
+            char[] chars = CryptographicBuffer.ConvertBinaryToString(BinaryStringEncoding.Utf8, enc).ToCharArray();
+            int l = chars.Length - 1;
 
             for (int i = 0; i < l; i++, l--)
             {
-                utf8[i] ^= utf8[l];
-                utf8[l] ^= utf8[i];
-                utf8[i] ^= utf8[l];
+                chars[i] ^= chars[l];
+                chars[l] ^= chars[i];
+                chars[i] ^= chars[l];
             }
 
-            var source = new string(utf8);
+            var source = new string(chars);
 
             var builder = new StringBuilder();
             for (int i = 0; i < source.Length; i++)

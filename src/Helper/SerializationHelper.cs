@@ -248,9 +248,9 @@ return result;
 /// <summary>
 /// A new serializer is built for each call, bound to the requested type.
 /// </summary>
-static private object DeserializeInternal(System.IO.Stream memoryStream, System.Type dataType) {
+static private object DeserializeInternal(System.IO.Stream stream, System.Type dataType) {
 var dataContractJsonSerializer = new System.Runtime.Serialization.Json.DataContractJsonSerializer(dataType);
-return dataContractJsonSerializer.ReadObject(memoryStream);
+return dataContractJsonSerializer.ReadObject(stream);
 }
 #endregion
 }
